@@ -34,6 +34,11 @@ public class ReconstructionContext : DbContext
             entity.ToTable("Status");
 
             entity.Property(e => e.Title).HasMaxLength(50);
+
+            entity.HasData(
+                new Status { Id = 1, Title = "incompleted" },
+                new Status { Id = 2, Title = "in progress" },
+                new Status { Id = 3, Title = "completed" });
         });
 
         modelBuilder.Entity<Task>(entity =>
