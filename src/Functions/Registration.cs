@@ -39,6 +39,7 @@ namespace Reconstruction.Functions
 
             Service.db.Users.Add(usertmp);
             Service.db.SaveChanges();
+            Service.UserCollection.Add(usertmp);
             Console.Clear();
         }
 
