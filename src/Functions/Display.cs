@@ -79,7 +79,7 @@ public static class Display
                     break;
                 }
 
-                if (s != 0 && s < 4)
+                if (s > 0 && s < 4)
                 {
                     taskexe.StatusId = s;
                     Service.db.Tasks.Update(taskexe);

@@ -149,7 +149,7 @@ public class JobsTests
     }
 
     [Fact]
-    public void TasksInProgress_SetsEnteredStatus_AndZeroAbolishes()
+    public void TasksInProgress_SetsEnteredStatus_AndZeroOrNegativeAbolishes()
     {
         var user = SignInAndLogIn("worker");
         Assert.Contains("User tasks are empty", Run("", Display.ShowUsersTasks));
@@ -159,6 +159,7 @@ public class JobsTests
         Assert.Contains("Status: in progress\nEnter " + task.Id + " to change its status", output);
         Assert.Contains("Operation abolished", output);
         Assert.Equal(2, Stored(task).StatusId);
+        Assert.Contains("Operation abolished", Run(task.Id + "\n-1\n", Display.ShowUsersTasks));
 
         Assert.Contains("Operation performed successfully", Run(task.Id + "\n3\n", Display.ShowUsersTasks));
         Assert.Equal(3, Stored(task).StatusId);
