@@ -128,7 +128,7 @@ public static class Display
         foreach (var item in set)
         {
             var tuser = Service.db.Users.Where(u => u.Id == item.CreatorUserId).SingleOrDefault();
-            if (item.StatusId != 1 && !item.AccUserId.HasValue)
+            if (item.StatusId != 3 && !item.AccUserId.HasValue)
             {
                 Console.WriteLine("Title: " + item.Title + "\n" +
                 "Description: " + item.Description + "\n" +
@@ -146,7 +146,7 @@ public static class Display
                 try
                 {
                     id = int.Parse(Console.ReadLine());      
-                    taskit = Service.db.Tasks.Where(x => x.Id == id && x.StatusId != 1 && !x.AccUserId.HasValue).SingleOrDefault();
+                    taskit = Service.db.Tasks.Where(x => x.Id == id && x.StatusId != 3 && !x.AccUserId.HasValue).SingleOrDefault();
                     
                 }
                 catch

@@ -118,12 +118,12 @@ public class JobsTests
     }
 
     [Fact]
-    public void AvailableTasks_OffersTasksWithNoTakerNotStatus1_AndTakesEnteredOne()
+    public void AvailableTasks_OffersTasksWithNoTakerNotCompleted_AndTakesEnteredOne()
     {
         var user = SignInAndLogIn("taker");
-        var closed = AddTask("Closed", user.Id, 1, null);
+        var closed = AddTask("Closed", user.Id, 3, null);
         AddTask("Taken", user.Id, 2, user.Id);
-        var open = AddTask("Open", user.Id, 2, null);
+        var open = AddTask("Open", user.Id, 1, null);
 
         var output = Run(closed.Id + "\n", Display.ShowAvailableTask);
         Assert.Contains("Title: Open\nDescription: \nCreated by taker\nEnter " + open.Id + " to take this task", output);
