@@ -16,7 +16,7 @@ namespace Reconstruction.Functions
             Console.Write("Enter your password: ");
             Password = Convert.ToString(Console.ReadLine());
 
-            Service.LoggedUser= Service.db.Users.FirstOrDefault(u => u.Login == Login && u.Password == Password);
+            Service.LoggedUser= Service.db.Users.Where(u => u.Login == Login).AsEnumerable().FirstOrDefault(u => Functions.CheckPassword(Password, u.Password));
             if(Service.LoggedUser!=null)
             {
                 Service.IsLoggedIn= true;

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Security.Cryptography;
 
 namespace Reconstruction.Functions
 {
@@ -48,6 +49,17 @@ namespace Reconstruction.Functions
             }
 
             return number;
+        }
+        // A password is kept as a random salt followed by its PBKDF2 hash, in Base64 (44 characters).
+        public static string HashPassword(string password)
+        {
+            byte[] salt = RandomNumberGenerator.GetBytes(16);
+            return Convert.ToBase64String(salt.Concat(Rfc2898DeriveBytes.Pbkdf2(password, salt, 600000, HashAlgorithmName.SHA256, 16)).ToArray());
+        }
+        public static bool CheckPassword(string password, string hash)
+        {
+            byte[] stored = Convert.FromBase64String(hash);
+            return CryptographicOperations.FixedTimeEquals(stored[16..], Rfc2898DeriveBytes.Pbkdf2(password, stored[..16], 600000, HashAlgorithmName.SHA256, 16));
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Reconstruction.Functions
 
             Console.Write("\nEnter your password: ");
             password = Convert.ToString(Console.ReadLine());
-            usertmp.Password = password;
+            usertmp.Password = Functions.HashPassword(password);
 
             Console.Write("\nEnter your phone number if you wish: ");
             phone = Convert.ToString(Console.ReadLine());

@@ -73,13 +73,14 @@ public class JobsTests
     }
 
     [Fact]
-    public void SignIn_StoresUserInTableUser()
+    public void SignIn_StoresUserInTableUser_WithHashedPassword()
     {
         Run("Ann\nLee\nMae\nann\nsecret\n555\n", Registration.Register);
 
         using var db = new ReconstructionContext();
         var user = db.Users.Single(u => u.Login == "ann");
-        Assert.Equal(("Ann", "Lee", "Mae", "secret", "555"), (user.Firstname, user.Lastname, user.Middlename, user.Password, user.Phone));
+        Assert.Equal(("Ann", "Lee", "Mae", "555"), (user.Firstname, user.Lastname, user.Middlename, user.Phone));
+        Assert.DoesNotContain("secret", user.Password);
     }
 
     [Fact]
