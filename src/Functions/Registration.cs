@@ -26,6 +26,11 @@ namespace Reconstruction.Functions
 
             Console.Write("\nEnter your login: ");
             login = Convert.ToString(Console.ReadLine());
+            while (Service.db.Users.Any(u => u.Login == login))
+            {
+                Console.Write("\nThis login is already taken, enter another: ");
+                login = Convert.ToString(Console.ReadLine());
+            }
             usertmp.Login = login;
 
             Console.Write("\nEnter your password: ");
