@@ -24,6 +24,7 @@ namespace Reconstruction.Functions
             else
             {
                 Console.Write("A wrong login or password was entered or error happened... ");
+                Console.ReadKey();
             }
             Console.Clear();
         }
