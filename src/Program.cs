@@ -1,6 +1,5 @@
 using Reconstruction;
 using Reconstruction.Functions;
-using System.ComponentModel.Design;
 class Program
 {
     static void Main(string[] args)
