@@ -12,9 +12,9 @@ namespace Reconstruction.Functions
         {
             Console.Clear();
             Console.Write("Enter your login name: ");
-            Login = Convert.ToString(Console.ReadLine());
+            Login = Console.ReadLine();
             Console.Write("Enter your password: ");
-            Password = Convert.ToString(Console.ReadLine());
+            Password = Console.ReadLine();
 
             Service.LoggedUser= Service.db.Users.Where(u => u.Login == Login).AsEnumerable().FirstOrDefault(u => Functions.CheckPassword(Password, u.Password));
             if(Service.LoggedUser!=null)

@@ -8,38 +8,33 @@ namespace Reconstruction.Functions
         {
             Console.Clear();
 
-            string firstname, lastname, middlename, login, password, phone;
+            string login;
 
             User usertmp = new User();           
 
             Console.Write("Enter your first name: ");
-            firstname = Convert.ToString(Console.ReadLine());
-            usertmp.Firstname = firstname;
+            usertmp.Firstname = Console.ReadLine();
 
             Console.Write("\nEnter your last name: ");
-            lastname = Convert.ToString(Console.ReadLine());
-            usertmp.Lastname = lastname;
+            usertmp.Lastname = Console.ReadLine();
 
             Console.Write("\nEnter your middle names if you have this: ");
-            middlename = Convert.ToString(Console.ReadLine());
-            usertmp.Middlename = middlename;
+            usertmp.Middlename = Console.ReadLine();
 
             Console.Write("\nEnter your login: ");
-            login = Convert.ToString(Console.ReadLine());
+            login = Console.ReadLine();
             while (Service.db.Users.Any(u => u.Login == login))
             {
                 Console.Write("\nThis login is already taken, enter another: ");
-                login = Convert.ToString(Console.ReadLine());
+                login = Console.ReadLine();
             }
             usertmp.Login = login;
 
             Console.Write("\nEnter your password: ");
-            password = Convert.ToString(Console.ReadLine());
-            usertmp.Password = Functions.HashPassword(password);
+            usertmp.Password = Functions.HashPassword(Console.ReadLine());
 
             Console.Write("\nEnter your phone number if you wish: ");
-            phone = Convert.ToString(Console.ReadLine());
-            usertmp.Phone = phone;
+            usertmp.Phone = Console.ReadLine();
 
 
             Service.db.Users.Add(usertmp);
