@@ -39,13 +39,13 @@ public static class Display
         int id=0;
         if (collection.Count>0)
         {
-            Task? taskexe = null;
+            Task? taskToChange = null;
             while (true)
             {
                 try
                 {                   
                     id = int.Parse(Console.ReadLine());
-                    taskexe = Service.db.Tasks.Where(x => x.Id == id && x.AccUserId == Service.LoggedUser.Id).SingleOrDefault();
+                    taskToChange = Service.db.Tasks.Where(x => x.Id == id && x.AccUserId == Service.LoggedUser.Id).SingleOrDefault();
                 }
                 catch
                 {
@@ -56,7 +56,7 @@ public static class Display
                 break;
             }
 
-            if(taskexe != null)
+            if(taskToChange != null)
             {
                 Console.WriteLine("Enter:\n" +
                     "1 - to set task 'incompleted'\n" +
@@ -81,8 +81,8 @@ public static class Display
 
                 if (s > 0 && s < 4)
                 {
-                    taskexe.StatusId = s;
-                    Service.db.Tasks.Update(taskexe);
+                    taskToChange.StatusId = s;
+                    Service.db.Tasks.Update(taskToChange);
                     Service.db.SaveChanges();
                     Console.WriteLine("Operation performed successfully");
                 }
@@ -123,7 +123,7 @@ public static class Display
     public static void ShowAvailableTask()
     {
         var set = new ObservableCollection<Task>(Service.db.Tasks.ToList());
-        bool fl = false;
+        bool anyAvailable = false;
 
         foreach (var item in set)
         {
@@ -134,19 +134,19 @@ public static class Display
                 "Description: " + item.Description + "\n" +
                 "Created by " + tuser.Login + "\n" +
                 "Enter " + item.Id.ToString() + " to take this task\n");
-                fl = true;
+                anyAvailable = true;
             }
         }
         int id=0;
-        if (fl)
+        if (anyAvailable)
         {
-            Task? taskit = null;
+            Task? taskToTake = null;
             while (true)
             {
                 try
                 {
                     id = int.Parse(Console.ReadLine());      
-                    taskit = Service.db.Tasks.Where(x => x.Id == id && x.StatusId != 3 && !x.AccUserId.HasValue).SingleOrDefault();
+                    taskToTake = Service.db.Tasks.Where(x => x.Id == id && x.StatusId != 3 && !x.AccUserId.HasValue).SingleOrDefault();
                     
                 }
                 catch
@@ -157,10 +157,10 @@ public static class Display
                 }
                 break;
             }
-            if (taskit != null)
+            if (taskToTake != null)
             {
-                taskit.AccUserId = Service.LoggedUser.Id;
-                Service.db.Tasks.Update(taskit);
+                taskToTake.AccUserId = Service.LoggedUser.Id;
+                Service.db.Tasks.Update(taskToTake);
                 Service.db.SaveChanges();
             }
 
